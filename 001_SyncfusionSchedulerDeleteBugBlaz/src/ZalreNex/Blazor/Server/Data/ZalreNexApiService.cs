@@ -1,0 +1,60 @@
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.Logging;
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Threading.Tasks;
+
+namespace ZalreNex.Blazor.Server.Data {
+    public static class ZalreNexApiServiceExtensions {
+        /// <summary>
+        /// Registers the service as scoped and as a typed HttpClient, so each resolved instance
+        /// receives a client built by the delegate below.
+        /// </summary>
+        public static void AddZalreNexApiService(this Microsoft.Extensions.DependencyInjection.IServiceCollection services, Microsoft.Extensions.Configuration.IConfiguration configuration) {
+            Microsoft.Extensions.DependencyInjection.ServiceCollectionServiceExtensions.AddScoped<ZalreNexApiService>(services);
+            Microsoft.Extensions.DependencyInjection.HttpClientFactoryServiceCollectionExtensions.AddHttpClient<ZalreNexApiService>(services, delegate (System.IServiceProvider serviceProvider, HttpClient client) {
+                string uriString = configuration["ZalreNexApi:Url"];
+                // The URL setting must be present: a missing "ZalreNexApi:Url" gives null here and
+                // Replace throws while the client is being created.
+                uriString = uriString.Replace("$SERVER$", Microsoft.Extensions.DependencyInjection.ServiceProviderServiceExtensions.GetRequiredService<Microsoft.AspNetCore.Hosting.IWebHostEnvironment>(serviceProvider).EnvironmentName, comparisonType: StringComparison.InvariantCultureIgnoreCase);
+                client.BaseAddress = new Uri(uriString);
+                // Requests default to HTTP/2; the handler still negotiates with the server, so
+                // this is a request and not a guarantee.
+                client.DefaultRequestVersion = new Version(2, 0);
+                // The Accept list is cleared first so that only the JSON entry below is sent, at
+                // full quality 1.0.
+                client.DefaultRequestHeaders.Accept.Clear();
+                System.Collections.Generic.ICollection<MediaTypeWithQualityHeaderValue> accept = client.DefaultRequestHeaders.Accept;
+                MediaTypeWithQualityHeaderValue item = new("application/json");
+                item.Quality = 1.0;
+                accept.Add(item);
+                // Accept-Language is added only when the setting is non-empty; ParseAdd throws if
+                // the configured value is not a valid header value.
+                if (!string.IsNullOrEmpty(configuration.GetValue("ZalreNexApi:AcceptLanguageHeader", string.Empty))) {
+                    client.DefaultRequestHeaders.AcceptLanguage.ParseAdd(configuration["ZalreNexApi:AcceptLanguageHeader"]);
+                }
+            });
+        }
+    }
+
+    public partial class ZalreNexApiService {
+        /// <summary>
+        /// Issues a GET relative to BaseAddress and returns the body as text. The status code is
+        /// not checked, so an error response body is returned just like a success body.
+        /// </summary>
+        public async Task<string> GetStringAsync(string path) {
+            if (_logger != null && _logger.IsEnabled(Microsoft.Extensions.Logging.LogLevel.Information)) {
+                _logger.SendingRequest(path);
+            }
+            HttpResponseMessage httpResponseMessage = await _httpClient.GetAsync(path);
+            // This log entry is written whenever the request completes, whatever the actual status
+            // code.
+            if (_logger != null && _logger.IsEnabled(Microsoft.Extensions.Logging.LogLevel.Information)) {
+                _logger.Response200Ok();
+            }
+            return await httpResponseMessage.Content.ReadAsStringAsync();
+        }
+    }
+}

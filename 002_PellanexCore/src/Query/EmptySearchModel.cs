@@ -1,0 +1,11 @@
+namespace Pellanex.Core.Query
+{
+    public class EmptySearchModel : SearchControlBase
+    {
+        public EmptySearchModel() : base() {}
+
+        protected override void AddQueryLines()
+        {
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+
+namespace SyncfusionSchedulerDeleteBug.Business.Events
+{
+  public interface IHoldUtcDateInfo
+  {
+    /// <summary>
+    /// Settable so callers can shift stored UTC dates.
+    /// </summary>
+    DateTime StartTime { get; set; }
+    DateTime EndTime { get; set; }
+    DateTime LastOccurenceDate { get; set; }
+    bool IsRecurring { get; }
+  }
+
+  /// <summary>
+  /// Time-zone dates carry their own offsets for start and end, which may differ.
+  /// </summary>
+  public interface IHoldTimezoneDateInfo
+  {
+    DateTime TimezoneStartTime { get; set; }
+    TimeSpan StartTimeOffset { get; set; }
+    DateTime TimezoneEndTime { get; set; }
+    TimeSpan EndTimeOffset { get; set; }
+  }
+}
