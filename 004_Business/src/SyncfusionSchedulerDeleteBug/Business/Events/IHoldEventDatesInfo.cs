@@ -2,6 +2,14 @@ using System;
 
 namespace SyncfusionSchedulerDeleteBug.Business.Events
 {
+  /// <summary>
+  /// Marks an object that carries event dates; the dates themselves come from IHoldUtcDateInfo
+  /// and IHoldTimezoneDateInfo.
+  /// </summary>
+  public interface IHoldEventDateInfo
+  {
+  }
+
   public interface IHoldUtcDateInfo
   {
     /// <summary>

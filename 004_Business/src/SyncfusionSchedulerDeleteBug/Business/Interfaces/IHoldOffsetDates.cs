@@ -1,8 +1,13 @@
 using System;
+using System.Collections.Generic;
+using SyncfusionSchedulerDeleteBug.Business.Events;
 
 namespace SyncfusionSchedulerDeleteBug.Business.Interfaces
 {
-  public interface IHoldOffsetDates
+  /// <summary>
+  /// A list of events whose dates can be shown at a user's offset.
+  /// </summary>
+  public interface IHoldOffsetDates : IEnumerable<CalendarEventInfo>
   {
     bool OffsetApplied { get; }
 
