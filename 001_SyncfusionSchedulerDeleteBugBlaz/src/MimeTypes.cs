@@ -15,6 +15,35 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server {
     public static partial class MimeTypes {
 
         /// <summary>
+        /// Known extensions, lower case with their dot, and their MIME-types.
+        /// </summary>
+        private static readonly Dictionary<string, string> mimeTypes = new Dictionary<string, string> {
+            { ".bmp", "image/bmp" },
+            { ".css", "text/css" },
+            { ".csv", "text/csv" },
+            { ".doc", "application/msword" },
+            { ".docx", "application/vnd.openxmlformats-officedocument.wordprocessingml.document" },
+            { ".gif", "image/gif" },
+            { ".htm", "text/html" },
+            { ".html", "text/html" },
+            { ".ico", "image/x-icon" },
+            { ".jpeg", "image/jpeg" },
+            { ".jpg", "image/jpeg" },
+            { ".js", "text/javascript" },
+            { ".json", "application/json" },
+            { ".mp3", "audio/mpeg" },
+            { ".mp4", "video/mp4" },
+            { ".pdf", "application/pdf" },
+            { ".png", "image/png" },
+            { ".svg", "image/svg+xml" },
+            { ".txt", "text/plain" },
+            { ".xls", "application/vnd.ms-excel" },
+            { ".xlsx", "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet" },
+            { ".xml", "application/xml" },
+            { ".zip", "application/zip" },
+        };
+
+        /// <summary>
         /// There is no initializer, so this stays null until it is set, and GetMimeType then
         /// returns null for unknown extensions.
         /// </summary>

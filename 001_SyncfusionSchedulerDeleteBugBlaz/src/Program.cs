@@ -1,5 +1,8 @@
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.Hosting;
+using Microsoft.Extensions.Logging;
+using Syncfusion.Blazor;
+using SyncfusionSchedulerDeleteBug.Blazor.Server.Shared;
 
 using Serilog;
 
@@ -7,6 +10,7 @@ using Serilog;
 namespace SyncfusionSchedulerDeleteBug.Blazor.Server {
     public class Program {
         public static void Main(string[] args) {
+            SyncfusionLicenseActivator.Activate();
             CreateHostBuilder(args).Build().Run();
         }
 
@@ -14,7 +18,7 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server {
             // Syncfusion Blazor services are registered on the host before
             // Startup.ConfigureServices runs.
             return Microsoft.Extensions.Hosting.Host.CreateDefaultBuilder(args)
-                .ConfigureServices((_, services) => {
+                .ConfigureServices((context, services) => {
                     _ = services.AddSyncfusionBlazor();
                 })
                 .ConfigureWebHostDefaults(webBuilder => {

@@ -32,6 +32,8 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server {
 
             // Scoped lifetime gives each Blazor circuit its own detected offset.
             services.AddScoped<TimeZoneService>();
+            // One store of events per circuit, shared by the calendar page and its edit dialog.
+            services.AddScoped<ScheduleController>();
 
         }
 

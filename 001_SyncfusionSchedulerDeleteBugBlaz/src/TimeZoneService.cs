@@ -6,6 +6,14 @@ using System.Threading.Tasks;
 namespace SyncfusionSchedulerDeleteBug.Blazor.Server {
     public sealed partial class TimeZoneService {
         /// <summary>
+        /// True once the user's offset has been detected.
+        /// </summary>
+        public bool DetectedTimeZoneOffset { get; set; }
+        /// <summary>
+        /// The user's offset from UTC; zero until one is detected.
+        /// </summary>
+        public TimeSpan DetectedDateOffset { get; set; }
+        /// <summary>
         /// Looks up the offset only while DetectedTimeZoneOffset is false, then converts the
         /// current UTC instant to that offset.
         /// </summary>
@@ -23,14 +31,14 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server {
             return DetectedDateOffset;
         }
         /// <summary>
-        /// The offset is refreshed only for a non-empty list, but Apply runs on every list,
-        /// including an empty one.
+        /// The offset is refreshed only for a non-empty list, but ApplyUserOffset runs on every
+        /// list, including an empty one.
         /// </summary>
         public async Task ApplyOffset(IHoldOffsetDates list) {
             if (list.Any()) {
                 await GetUserOffset();
             }
-            list.Apply(DetectedDateOffset);
+            list.ApplyUserOffset(DetectedDateOffset);
         }
     }
 }

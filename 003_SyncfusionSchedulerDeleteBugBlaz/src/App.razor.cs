@@ -2,6 +2,7 @@ using System;
 using System.Reflection;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
+using SyncfusionSchedulerDeleteBug.Blazor.Server.Shared;
 namespace SyncfusionSchedulerDeleteBug.Blazor.Server
 {
   public partial class App : Microsoft.AspNetCore.Components.ComponentBase
@@ -42,18 +43,19 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server
             __builder4.CloseComponent();
           }
           )));
-          __builder3.AddAttribute(14, "NotFound", (global::Microsoft.AspNetCore.Components.RenderFragment)((global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder4) => {
-            // No page matched, so no authorization runs; LayoutView keeps the same layout for the
-            // message.
-            __builder4.OpenComponent<global::Microsoft.AspNetCore.Components.LayoutView>(15);
-            __builder4.AddAttribute(16, "Layout", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Type>(typeof(SyncfusionSchedulerDeleteBug.Blazor.Server.Shared.MainLayout)));
-            __builder4.AddAttribute(17, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder5) => {
-              __builder5.AddMarkupContent(18, "<p>Sorry, there\'s nothing at this address.</p>");
-            }
-            ));
-            __builder4.CloseComponent();
-          }
-          ));
+          // Unknown addresses render an alert paragraph inside NotFoundLayout rather than
+          // MainLayout.
+          __builder3.AddAttribute(14, "NotFound", new RenderFragment(notFoundBuilder => {
+              notFoundBuilder.OpenComponent<LayoutView>(9);
+              notFoundBuilder.AddAttribute(10, "Layout", typeof(NotFoundLayout));
+              notFoundBuilder.AddAttribute(11, "ChildContent", new RenderFragment(layoutBuilder => {
+                  layoutBuilder.OpenElement(12, "p");
+                  layoutBuilder.AddAttribute(13, "role", "alert");
+                  layoutBuilder.AddContent(14, "Sorry, there's nothing at this address.");
+                  layoutBuilder.CloseElement();
+              }));
+              notFoundBuilder.CloseComponent();
+          }));
           __builder3.CloseComponent();
         }
         ));

@@ -14,6 +14,7 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Data
         /// <summary>
         /// Explicit zero makes NavLink the default value of MenuType.
         /// </summary>
-        NavLink = 0
+        NavLink = 0,
+        Other
     }
 }

@@ -66,6 +66,8 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Pages {
                     // buttons appear in the header bar.
                     viewsBuilder.AddAttribute(23, "Option", View.Month);
                     viewsBuilder.AddAttribute(24, "DateFormat", "MMM dd, yyyy");
+                    // Month cells show each event as its split button; Day and Week show the week cell.
+                    viewsBuilder.AddAttribute(56, "EventTemplate", EventTemplate<SchedulerMonthEvent>());
                     viewsBuilder.CloseComponent();
 
                     viewsBuilder.OpenComponent<ScheduleView>(25);
@@ -77,10 +79,12 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Pages {
                     viewsBuilder.AddAttribute(29, "TimeScale-SlotCount", "2");
                     viewsBuilder.AddAttribute(30, "TimeScale-MajorSlot", "60");
                     viewsBuilder.AddAttribute(31, "Group-EnableCompactView", "false");
+                    viewsBuilder.AddAttribute(57, "EventTemplate", EventTemplate<SchedulerWeekEvent>());
                     viewsBuilder.CloseComponent();
 
                     viewsBuilder.OpenComponent<ScheduleView>(32);
                     viewsBuilder.AddAttribute(33, "Option", View.Week);
+                    viewsBuilder.AddAttribute(58, "EventTemplate", EventTemplate<SchedulerWeekEvent>());
                     viewsBuilder.CloseComponent();
                 }));
                 scheduleBuilder.CloseComponent();

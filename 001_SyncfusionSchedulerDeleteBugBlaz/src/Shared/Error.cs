@@ -8,6 +8,32 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Shared {
         public RenderFragment ChildContent { get; set; }
 
         /// <summary>
+        /// True unless set: while false, neither the content nor the toast is rendered.
+        /// </summary>
+        [Parameter]
+        public bool ErrorHandling { get; set; } = true;
+
+        public bool ToastVisibility { get; set; }
+        public string Title { get; set; }
+        public string MainContent { get; set; }
+        /// <summary>
+        /// The code shown after the message, e.g. 404.
+        /// </summary>
+        public int ErrorCode { get; set; }
+        public SfToast ToastObj { get; set; }
+
+        /// <summary>
+        /// Fills the toast with the title, the message and its code, then shows it.
+        /// </summary>
+        public void ShowError(string title, string mainContent, int errorCode) {
+            Title = title;
+            MainContent = mainContent;
+            ErrorCode = errorCode;
+            ToastVisibility = true;
+            StateHasChanged();
+        }
+
+        /// <summary>
         /// Renders nothing at all, not even ChildContent, while ErrorHandling is false.
         /// </summary>
         protected override void BuildRenderTree(RenderTreeBuilder builder) {

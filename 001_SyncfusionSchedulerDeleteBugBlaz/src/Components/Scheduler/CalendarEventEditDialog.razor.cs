@@ -323,16 +323,27 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components.Scheduler {
                     EndTimeUtc = criteria.EndTime.UtcDateTime,
 
             };
+            model.Validate();
+            CurrentEvent = model.NewModel;
             await Task.CompletedTask;
         }
 
         /// <summary>
-        /// These handlers are entry points that currently perform no work.
+        /// Edits a copy of the stored event, shown in the user's offset; an unknown id is reported
+        /// as "Not found (404)" and leaves no event to show.
         /// </summary>
         public async Task Edit(int eventId) {
+            await EditCopy(eventId, null);
         }
+        /// <summary>
+        /// Edits a copy of the stored event moved to the given date at the same times.
+        /// </summary>
         public async Task EditOccurence(int eventId, DateTime occurencedate) {
+            await EditCopy(eventId, occurencedate);
         }
+        /// <summary>
+        /// Closing without submitting leaves the store as it was: only the copy was edited.
+        /// </summary>
         public void DialogClosed() {
         }
     }

@@ -9,6 +9,18 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components.Scheduler {
         [Parameter]
         public IHoldCalendarEventInfo Event { get; set; }
 
+        [Parameter] public RenderFragment<IHoldCalendarEventInfo> HeaderContent { get; set; }
+        [Parameter] public bool ShowContent { get; set; } = true;
+        [Parameter] public RenderFragment<IHoldCalendarEventInfo> ContentTemplate { get; set; }
+        [Parameter] public bool ShowFooter { get; set; } = true;
+        [Parameter] public RenderFragment<IHoldCalendarEventInfo> AdditionalButtons { get; set; }
+        [Parameter] public EventCallback OnEditClicked { get; set; }
+        [Parameter] public EventCallback OnModifyStatus { get; set; }
+        [Parameter] public EventCallback OnDeleteClicked { get; set; }
+        [Parameter] public EventCallback OnRequestDeleteClicked { get; set; }
+        [Parameter] public EventCallback OnMoreDetailsClicked { get; set; }
+        [Parameter] public EventCallback OnCloseClicked { get; set; }
+
         /// <summary>
         /// Renders a header, then optional content and an optional footer of action buttons, each
         /// gated by its own condition.
@@ -56,7 +68,7 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components.Scheduler {
                 }
                 // Edit appears only when a handler is bound and the event allows editing, so both
                 // conditions are needed.
-                if (OnEditClicked.Enabled
+                if (OnEditClicked.HasDelegate
                 && Event.AllowsEditing()
                 )
                 {
@@ -110,7 +122,7 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components.Scheduler {
                     builder.CloseElement();
                 }
                 // Details and close appear only when their callbacks have handlers bound.
-                if (OnMoreDetailsClicked.Enabled)
+                if (OnMoreDetailsClicked.HasDelegate)
                 {
                     builder.OpenElement(44, "button");
                     builder.AddAttribute(45, "id", "event-details-button");
@@ -123,7 +135,7 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components.Scheduler {
                     builder.CloseElement();
                     builder.CloseElement();
                 }
-                if (OnCloseClicked.Enabled)
+                if (OnCloseClicked.HasDelegate)
                 {
                     builder.OpenElement(52, "button");
                     builder.AddAttribute(53, "type", "button");

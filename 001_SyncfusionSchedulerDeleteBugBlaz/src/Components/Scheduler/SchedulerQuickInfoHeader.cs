@@ -11,6 +11,14 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components.Scheduler {
         public IHoldCalendarEventInfo Event { get; set; }
 
         /// <summary>
+        /// The address the subject links to.
+        /// </summary>
+        [Parameter]
+        public string Href { get; set; }
+
+        private IHoldCalendarEventInfo _CurrentEvent => Event;
+
+        /// <summary>
         /// Shows the worker image, a subject link to Href, a divider and the status, all read from
         /// _CurrentEvent rather than the Event parameter.
         /// </summary>

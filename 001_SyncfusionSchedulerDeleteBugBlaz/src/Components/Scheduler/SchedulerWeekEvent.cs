@@ -11,6 +11,14 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components.Scheduler {
         [Parameter]
         public IHoldCalendarEventInfo Event { get; set; }
 
+        private IHoldCalendarEventInfo _CurrentEvent => Event;
+
+        /// <summary>
+        /// Map directions to the event's street, post code and city.
+        /// </summary>
+        private System.Uri goto_mapLinkDirection => new System.Uri("https://www.google.com/maps/dir/?api=1&destination="
+            + System.Uri.EscapeDataString(string.Join(" ", Event.Address_Street, Event.Address_PostCode, Event.Address_City)));
+
         /// <summary>
         /// Renders nothing for a null Event; otherwise it shows the worker, co-workers, address and
         /// description.
@@ -28,8 +36,8 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components.Scheduler {
                 builder.OpenElement(4, "span");
                 builder.AddAttribute(5, "style", "display: inline-flex;");
                 // Co-workers are ordered by their ToString text so the list is stable from one
-                // render to the next.
-                builder.AddContent(6, Event.Coworkers.OrderBy(_=>_.ToString()));
+                // render to the next, and joined with ", ".
+                builder.AddContent(6, string.Join(", ", Event.Coworkers.OrderBy(_=>_.ToString())));
                 builder.CloseElement();
                 builder.OpenElement(7, "br");
                 builder.CloseElement();

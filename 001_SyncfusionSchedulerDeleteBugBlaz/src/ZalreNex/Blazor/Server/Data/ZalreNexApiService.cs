@@ -40,6 +40,14 @@ namespace ZalreNex.Blazor.Server.Data {
     }
 
     public partial class ZalreNexApiService {
+        private readonly HttpClient _httpClient;
+        private readonly ILogger<ZalreNexApiService> _logger;
+
+        public ZalreNexApiService(HttpClient httpClient, ILogger<ZalreNexApiService> logger) {
+            _httpClient = httpClient;
+            _logger = logger;
+        }
+
         /// <summary>
         /// Issues a GET relative to BaseAddress and returns the body as text. The status code is
         /// not checked, so an error response body is returned just like a success body.
@@ -56,5 +64,16 @@ namespace ZalreNex.Blazor.Server.Data {
             }
             return await httpResponseMessage.Content.ReadAsStringAsync();
         }
+    }
+
+    /// <summary>
+    /// The service's log messages.
+    /// </summary>
+    internal static partial class ZalreNexApiServiceLog {
+        [LoggerMessage(EventId = 1, Level = LogLevel.Information, Message = "Sending request {Path}")]
+        public static partial void SendingRequest(this ILogger logger, string path);
+
+        [LoggerMessage(EventId = 2, Level = LogLevel.Information, Message = "Response 200 OK")]
+        public static partial void Response200Ok(this ILogger logger);
     }
 }

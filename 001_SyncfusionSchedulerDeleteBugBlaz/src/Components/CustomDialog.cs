@@ -1,0 +1,98 @@
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Components.Web;
+using Microsoft.JSInterop;
+using System.Threading.Tasks;
+
+namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components {
+    /// <summary>
+    /// A modal dialog shown while IsVisible, with header, body and actions templates. With
+    /// StorageScope.Session and a StoredName its open state is kept in sessionStorage.
+    /// </summary>
+    public class CustomDialog : ComponentBase {
+        private bool wasVisible;
+
+        [Inject]
+        private IJSRuntime JSRuntime { get; set; }
+
+        [Parameter]
+        public bool IsVisible { get; set; }
+
+        [Parameter]
+        public EventCallback<bool> IsVisibleChanged { get; set; }
+
+        [Parameter]
+        public EventCallback OnClosed { get; set; }
+
+        [Parameter]
+        public EventCallback OnOpen { get; set; }
+
+        [Parameter]
+        public string CssClass { get; set; }
+
+        [Parameter]
+        public StorageScope StorageScope { get; set; }
+
+        [Parameter]
+        public string StoredName { get; set; }
+
+        [Parameter]
+        public RenderFragment HeaderTemplate { get; set; }
+
+        [Parameter]
+        public RenderFragment BodyTemplate { get; set; }
+
+        [Parameter]
+        public RenderFragment ActionsTemplate { get; set; }
+
+        protected override void BuildRenderTree(RenderTreeBuilder builder) {
+            if (!IsVisible) return;
+            builder.OpenElement(0, "div");
+            builder.AddAttribute(1, "class", "custom-dialog-backdrop");
+            builder.CloseElement();
+            builder.OpenElement(2, "div");
+            builder.AddAttribute(3, "class", "custom-dialog " + CssClass);
+            builder.AddAttribute(4, "role", "dialog");
+            builder.AddAttribute(5, "aria-modal", "true");
+            builder.OpenElement(6, "div");
+            builder.AddAttribute(7, "class", "custom-dialog-header");
+            builder.AddContent(8, HeaderTemplate);
+            builder.OpenElement(9, "button");
+            builder.AddAttribute(10, "type", "button");
+            builder.AddAttribute(11, "class", "custom-dialog-close");
+            builder.AddAttribute(12, "title", "Close");
+            builder.AddAttribute(13, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, Close));
+            builder.AddContent(14, "×");
+            builder.CloseElement();
+            builder.CloseElement();
+            builder.OpenElement(15, "div");
+            builder.AddAttribute(16, "class", "custom-dialog-body");
+            builder.AddContent(17, BodyTemplate);
+            builder.CloseElement();
+            builder.OpenElement(18, "div");
+            builder.AddAttribute(19, "class", "e-footer-content");
+            builder.AddContent(20, ActionsTemplate);
+            builder.CloseElement();
+            builder.CloseElement();
+        }
+
+        /// <summary>
+        /// On each change of visibility: raises OnOpen when the dialog has just been shown and
+        /// stores the new state.
+        /// </summary>
+        protected override async Task OnAfterRenderAsync(bool firstRender) {
+            if (IsVisible == wasVisible) return;
+            wasVisible = IsVisible;
+            if (IsVisible) await OnOpen.InvokeAsync();
+            if (StorageScope == StorageScope.Session && !string.IsNullOrEmpty(StoredName))
+            {
+                await JSRuntime.InvokeVoidAsync("sessionStorage.setItem", StoredName, wasVisible ? "true" : "false");
+            }
+        }
+
+        private async Task Close() {
+            await IsVisibleChanged.InvokeAsync(false);
+            await OnClosed.InvokeAsync();
+        }
+    }
+}
