@@ -6,8 +6,8 @@ using System.Threading.Tasks;
 
 namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components {
     /// <summary>
-    /// A modal dialog shown while IsVisible, with header, body and actions templates. With
-    /// StorageScope.Session and a StoredName its open state is kept in sessionStorage.
+    /// A modal dialog shown while IsVisible; with StorageScope.Session and a StoredName its open
+    /// state is kept in sessionStorage.
     /// </summary>
     public class CustomDialog : ComponentBase {
         private bool wasVisible;
@@ -77,8 +77,7 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components {
         }
 
         /// <summary>
-        /// On each change of visibility: raises OnOpen when the dialog has just been shown and
-        /// stores the new state.
+        /// On each change of visibility: OnOpen when shown, then the state is stored.
         /// </summary>
         protected override async Task OnAfterRenderAsync(bool firstRender) {
             if (IsVisible == wasVisible) return;

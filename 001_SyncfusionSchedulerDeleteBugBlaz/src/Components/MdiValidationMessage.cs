@@ -6,7 +6,7 @@ using System.Linq.Expressions;
 
 namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components {
     /// <summary>
-    /// Shows the validation messages of the field named by For, from the enclosing EditForm.
+    /// Shows the enclosing EditForm's validation messages for the field For.
     /// </summary>
     public class MdiValidationMessage<TValue> : ComponentBase, IDisposable {
         private EditContext subscribedContext;

@@ -7,8 +7,7 @@ using System.Threading.Tasks;
 
 namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components {
     /// <summary>
-    /// Chooses a repeat among Options, or none; renders nothing until Open is called and closes
-    /// again once a choice is made.
+    /// Chooses one of Options or none; renders nothing until Open and closes on a choice.
     /// </summary>
     public class SelectEventRepeat : ComponentBase {
         private bool isOpen;

@@ -9,9 +9,8 @@ using System.Threading.Tasks;
 
 namespace Lp.Blazor.Components {
     /// <summary>
-    /// A date input and a time input for a DateTimeOffset? value (TValue). A change keeps the
-    /// value's offset (zero when it was null); clearing the date gives null. Extra attributes
-    /// (id, name) go on the date input.
+    /// Date and time inputs for a DateTimeOffset? value, keeping its offset (zero when null);
+    /// clearing the date gives null. Extra attributes (id, name) go on the date input.
     /// </summary>
     public class MdiDateTimePicker<TValue> : ComponentBase {
         [CascadingParameter]
@@ -79,8 +78,8 @@ namespace Lp.Blazor.Components {
         }
 
         private Task DateChanged(ChangeEventArgs e) {
-            if (!DateTime.TryParseExact(e.Value as string, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date)) return SetValue(null);
-            return SetValue(date + (Current?.TimeOfDay ?? TimeSpan.Zero));
+            if (!DateTime.TryParse(e.Value as string, CultureInfo.InvariantCulture, out DateTime date)) return SetValue(null);
+            return SetValue(date.Date + (Current?.TimeOfDay ?? TimeSpan.Zero));
         }
 
         private Task TimeChanged(ChangeEventArgs e) {

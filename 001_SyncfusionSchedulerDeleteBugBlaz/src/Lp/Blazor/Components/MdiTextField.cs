@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 
 namespace Lp.Blazor.Components {
     /// <summary>
-    /// An input bound to Value, updated on each input event; extra attributes go on the input.
+    /// An input bound to Value, updated on each input event.
     /// </summary>
     public class MdiTextField<TValue> : ComponentBase {
         private ElementReference element;

@@ -7,8 +7,7 @@ using System.Threading.Tasks;
 
 namespace MelsaLin.Blazor.Components {
     /// <summary>
-    /// A split button: the main part acts on Item; the toggle opens a list of Items, and choosing
-    /// one makes it the Item.
+    /// The main part acts on Item; the toggle opens a list of Items whose choice becomes Item.
     /// </summary>
     public class MdiSplitButton<TItem> : ComponentBase {
         private bool isOpen;
@@ -38,8 +37,7 @@ namespace MelsaLin.Blazor.Components {
         public RenderFragment<TItem> ItemTemplate { get; set; }
 
         /// <summary>
-        /// Clicks stop at the wrapper, so the host (e.g. a scheduler cell) does not handle them
-        /// too.
+        /// Clicks stop at the wrapper: the host (a scheduler cell) does not handle them too.
         /// </summary>
         protected override void BuildRenderTree(RenderTreeBuilder builder) {
             builder.OpenElement(0, "div");

@@ -3,7 +3,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 
 namespace Quanonex.Blazor.Server.Components {
     /// <summary>
-    /// The worker's picture: no art exists, so a blank grey placeholder titled with the id.
+    /// The worker's picture: no art exists, so a grey placeholder titled with the id.
     /// </summary>
     public class UserImageComponent : ComponentBase {
         [Parameter]
@@ -13,7 +13,7 @@ namespace Quanonex.Blazor.Server.Components {
             builder.OpenElement(0, "span");
             builder.AddAttribute(1, "class", "user-image");
             builder.AddAttribute(2, "title", UserWorkerId.ToString());
-            builder.AddAttribute(3, "style", "display:inline-block; width:24px; height:24px; border-radius:50%; background-color:#ccc;");
+            builder.AddAttribute(3, "style", "display:inline-block;width:24px;height:24px;border-radius:50%;background:#ccc");
             builder.CloseElement();
         }
     }
