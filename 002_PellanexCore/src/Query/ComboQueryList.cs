@@ -22,7 +22,7 @@ namespace Pellanex.Core.Query
             // through a ComboQueryList reference raise CollectionChanged; calls through
             // List<ComboQueryItem> or IList change the list without notice.
             base.Add(item);
-            RaiseCollectionChanged(NotifyCollectionChangedAction.Add);
+            RaiseCollectionChanged(NotifyCollectionChangedAction.Add, item);
         }
         /// <summary>
         /// Removes an Item and raises a Collection Changed Event.
@@ -31,7 +31,7 @@ namespace Pellanex.Core.Query
         public new void Remove(ComboQueryItem item)
         {
             base.Remove(item);
-            RaiseCollectionChanged(NotifyCollectionChangedAction.Remove);
+            RaiseCollectionChanged(NotifyCollectionChangedAction.Remove, item);
         }
         /// <summary>
         /// Clears the List and raises a Collection Changed Event.
@@ -45,13 +45,14 @@ namespace Pellanex.Core.Query
         /// Raises the Collection Changed Event.
         /// </summary>
         /// <param name="action">The Collection Changed Action</param>
-        private void RaiseCollectionChanged(NotifyCollectionChangedAction action)
+        /// <param name="item">The item added or removed; null for Reset.</param>
+        private void RaiseCollectionChanged(NotifyCollectionChangedAction action, ComboQueryItem item = null)
         {
-            // The event arguments carry only the action, with no item or index. They are built
-            // only when a handler is attached.
+            // The event arguments carry the action and, for Add and Remove, the item. They are
+            // built only when a handler is attached.
             CollectionChanged?.Invoke(
                 this,
-                new NotifyCollectionChangedEventArgs(action));
+                new NotifyCollectionChangedEventArgs(action, item));
         }
     }
 

@@ -36,6 +36,7 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components.Scheduler {
             // List items show only their header, since footer and content are both turned off.
             builder.AddAttribute(11, "ItemTemplate", new RenderFragment<IHoldCalendarEventInfo>(context => itemBuilder => {
                 itemBuilder.OpenComponent<SchedulerQuickInfoContent>(12);
+                itemBuilder.AddAttribute(18, "Event", context);
                 itemBuilder.AddAttribute(13, "ShowFooter", false);
                 itemBuilder.AddAttribute(14, "ShowContent", false);
                 itemBuilder.AddAttribute(15, "HeaderContent", new RenderFragment<IHoldCalendarEventInfo>(headerEvent => headerBuilder => {
