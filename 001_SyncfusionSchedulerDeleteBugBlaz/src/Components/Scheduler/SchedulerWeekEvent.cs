@@ -16,8 +16,8 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components.Scheduler {
         /// <summary>
         /// Map directions to the event's street, post code and city.
         /// </summary>
-        private System.Uri goto_mapLinkDirection => new System.Uri("https://www.google.com/maps/dir/?api=1&destination="
-            + System.Uri.EscapeDataString(string.Join(" ", Event.Address_Street, Event.Address_PostCode, Event.Address_City)));
+        private string goto_mapLinkDirection => "https://www.google.com/maps/dir/?api=1&destination="
+            + System.Uri.EscapeDataString(string.Join(" ", Event.Address_Street, Event.Address_PostCode, Event.Address_City));
 
         /// <summary>
         /// Renders nothing for a null Event; otherwise it shows the worker, co-workers, address and
