@@ -49,11 +49,13 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components {
             if (!IsVisible) return;
             builder.OpenElement(0, "div");
             builder.AddAttribute(1, "class", "custom-dialog-backdrop");
+            builder.AddAttribute(21, "style", "position: fixed; inset: 0; background: rgba(0, 0, 0, 0.3); z-index: 1000;");
             builder.CloseElement();
             builder.OpenElement(2, "div");
             builder.AddAttribute(3, "class", "custom-dialog " + CssClass);
             builder.AddAttribute(4, "role", "dialog");
             builder.AddAttribute(5, "aria-modal", "true");
+            builder.AddAttribute(22, "style", "position: fixed; top: 10%; left: 25%; max-height: 80%; overflow: auto; background: white; padding: 1rem; z-index: 1001;");
             builder.OpenElement(6, "div");
             builder.AddAttribute(7, "class", "custom-dialog-header");
             builder.AddContent(8, HeaderTemplate);

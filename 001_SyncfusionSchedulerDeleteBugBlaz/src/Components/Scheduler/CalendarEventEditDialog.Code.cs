@@ -84,7 +84,8 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components.Scheduler {
             if (CurrentEvent?.Repeat == null) {
                 return "none";
             }
-            return CurrentEvent.Repeat.Value.ToFriendlyName() + ", last " + CurrentEvent.LastOccurenceDate.ToShortDateString();
+            string friendlyName = CurrentEvent.Repeat.Value.ToFriendlyName();
+            return CurrentEvent.LastOccurenceDate == default ? friendlyName : friendlyName + ", last " + CurrentEvent.LastOccurenceDate.ToShortDateString();
         }
 
         private async Task EditCopy(int eventId, DateTime? occurenceDate) {
