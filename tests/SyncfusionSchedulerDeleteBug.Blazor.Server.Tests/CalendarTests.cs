@@ -149,6 +149,72 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Tests {
         }
 
         [Fact]
+        public void RepeatChosenInTheDialogMakesTheEndReadOnlyAndIsStoredOnModify() {
+            Stored(1, "Visit", 9);
+            var page = Render<Calendar>();
+            page.Find(".e-appointment-details").Click();
+            page.Find("button.select-repeat-option").Click();
+            page.FindAll("button.select-event-repeat-option").Single(b => b.TextContent == "Every week").Click();
+
+            Assert.Equal("Repeat: Every week", page.Find("label[for=event_EndDate] + span").GetAttribute("title"));
+            Assert.Equal("Repeating", page.Find("button.mdi-selection-button span").TextContent);
+            Assert.True(page.Find("input#event_EndDate").HasAttribute("readonly"));
+            Submit(page);
+
+            var changed = store.Events.Single();
+            Assert.Equal(EventRepeat.Weekly, changed.Repeat);
+            Assert.True(changed.IsRepeat);
+        }
+
+        [Fact]
+        public void NextPeriodThenAddCreatesTheEventOnTheNewDate() {
+            var page = Render<Calendar>();
+            page.Find("button.e-next").Click();
+            var next = Today.AddMonths(1);
+            Assert.Equal(next.Date, page.Instance.CurrentViewDate);
+            page.Find("button.e-progress-btn").Click();
+            Assert.Equal(next.ToString("yyyy-MM-dd"), page.Find("input#event_StartDate").GetAttribute("value"));
+            Submit(page);
+
+            Assert.Equal(next, store.Events.Single().StartTime);
+        }
+
+        [Fact]
+        public async Task CreateFromCriteriaStoresItsSubjectWorkerAndCoworkers() {
+            var page = Render<Calendar>();
+            var criteria = new CalendarEventCreateCriteria {
+                Subject = "Audit", StartTime = Today.AddHours(9), EndTime = Today.AddHours(10), WorkerIds = new System.Collections.Generic.List<int> { 7, 8, 9 }
+            };
+            await page.InvokeAsync(() => page.Instance.EventEditDialog.Create(criteria));
+            await page.InvokeAsync(() => page.Instance.EventEditDialog.UpdateActionStatus(true));
+            Assert.Contains("create Audit", page.Find(".custom-dialog-header").TextContent);
+            Submit(page);
+
+            var created = store.Events.Single();
+            Assert.Equal("Audit", created.Subject);
+            Assert.Equal(7, created.WorkerId);
+            Assert.Equal(new[] { 8, 9 }, created.Coworkers);
+        }
+
+        [Fact]
+        public async Task EditOccurenceMovesTheTimesToTheGivenDateAndStoresThemOnlyOnModify() {
+            var stored = Stored(1, "Visit", 9);
+            var page = Render<Calendar>();
+            var date = Today.AddDays(3);
+            await page.InvokeAsync(() => page.Instance.EventEditDialog.EditOccurence(1, date.Date));
+            await page.InvokeAsync(() => page.Instance.EventEditDialog.UpdateActionStatus(true));
+            Assert.Contains("modify Visit", page.Find(".custom-dialog-header").TextContent);
+            Assert.Equal(date.ToString("yyyy-MM-dd"), page.Find("input#event_StartDate").GetAttribute("value"));
+            Assert.Equal("09:00", page.Find("input#event_StartDate + input[type=time]").GetAttribute("value"));
+            Assert.Equal(Today.AddHours(9), stored.StartTime);
+            Submit(page);
+
+            var changed = store.Events.Single();
+            Assert.Equal(date.AddHours(9), changed.StartTime);
+            Assert.Equal(date.AddHours(10), changed.EndTime);
+        }
+
+        [Fact]
         public void EventDeleteAppendsTheDeletedRecordsToTheChangedList() {
             var deleted = new CalendarEventInfo { Id = 1 };
             var changed = new System.Collections.Generic.List<CalendarEventInfo> { new CalendarEventInfo { Id = 2 } };
