@@ -298,9 +298,10 @@ namespace Syncfusion.Blazor.Schedule {
                 builder.CloseElement();
             }
 
-            List<TValue> items = (EventSettings?.DataSource ?? Enumerable.Empty<TValue>())
+            ILookup<DateTime, TValue> items = (EventSettings?.DataSource ?? Enumerable.Empty<TValue>())
                 .Where(item => item != null && Time(item, "StartTime") != null)
-                .OrderBy(item => Time(item, "StartTime")).ToList();
+                .OrderBy(item => Time(item, "StartTime"))
+                .ToLookup(item => Time(item, "StartTime").Value.Date);
             foreach (DateTime day in days) {
                 if (_view != null && !_view.ShowWeekend && (day.DayOfWeek == DayOfWeek.Saturday || day.DayOfWeek == DayOfWeek.Sunday)) {
                     continue;
@@ -315,7 +316,7 @@ namespace Syncfusion.Blazor.Schedule {
                 builder.OpenRegion(22);
                 Button(builder, "e-work-cells", "New event", "+", EventCallback.Factory.Create(this, () => CellAsync(day)));
                 builder.CloseRegion();
-                foreach (TValue item in items.Where(item => Time(item, "StartTime").Value.Date == day)) {
+                foreach (TValue item in items[day]) {
                     builder.OpenElement(23, "div");
                     builder.AddAttribute(24, "class", "e-appointment");
                     builder.AddAttribute(25, "data-id", Read(item, "Id")?.ToString());

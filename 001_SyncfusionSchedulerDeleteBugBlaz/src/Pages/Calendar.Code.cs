@@ -45,8 +45,7 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Pages {
             var calendarEvent = (CalendarEventInfo)context;
             calendarEvent.Items = ScheduleController.Events
                 .Where(e => e.StartTime?.Date == calendarEvent.StartTime?.Date)
-                .OrderBy(e => e.StartTime)
-                .ToList();
+                .OrderBy(e => e.StartTime);
             calendarEvent.ItemSelected = item => InvokeAsync(() => OpenEvent(item.Id));
             builder.OpenComponent<TComponent>(0);
             builder.AddAttribute(1, "Event", calendarEvent);

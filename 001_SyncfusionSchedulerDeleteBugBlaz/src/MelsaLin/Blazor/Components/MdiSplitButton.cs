@@ -67,9 +67,9 @@ namespace MelsaLin.Blazor.Components {
                 builder.OpenElement(15, "ul");
                 builder.AddAttribute(16, "class", "mdi-split-list");
                 builder.AddAttribute(17, "style", "width: " + ListWidth);
+                RenderFragment<TItem> template = ItemTemplate ?? TextMapper;
                 foreach (TItem item in Items)
                 {
-                    RenderFragment<TItem> template = ItemTemplate ?? TextMapper;
                     builder.OpenElement(18, "li");
                     builder.AddAttribute(19, "class", "mdi-split-item");
                     builder.AddAttribute(20, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => Choose(item)));
