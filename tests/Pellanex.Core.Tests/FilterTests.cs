@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Pellanex.Core.Query;
 using Xunit;
@@ -14,19 +15,21 @@ namespace Pellanex.Core.Tests
             public string Name { get; set; }
             public bool Active { get; set; }
             public DateTime? Due { get; set; }
+            public Guid? Key { get; set; }
         }
 
         private static readonly List<Item> Items = new List<Item>
         {
             new Item { Id = 1, Name = "Anna", Active = true, Due = new DateTime(2024, 1, 10) },
-            new Item { Id = 2, Name = "Bert", Active = false, Due = new DateTime(2024, 2, 10) },
+            new Item { Id = 2, Name = "Bert", Active = false, Due = new DateTime(2024, 2, 10), Key = new Guid("0f8fad5b-d9cb-469f-a165-70867728950e") },
             new Item { Id = 3, Name = "Carla", Active = true, Due = null },
             new Item { Id = 4, Name = "Dana", Active = true, Due = new DateTime(2024, 3, 10) }
         };
 
         private static int[] Apply(params Filter[] filters)
         {
-            var predicate = QueryFactory.CreateDbQuery<Item>(new FilterList().Concat(filters).ToList());
+            // The caller's array is read-only: the query must leave it as it is.
+            var predicate = QueryFactory.CreateDbQuery<Item>(filters);
             return Items.AsQueryable().Where(predicate).Select(i => i.Id).ToArray();
         }
 
@@ -48,6 +51,25 @@ namespace Pellanex.Core.Tests
             var sql = SqlQueryFactory.AppendWhereClause("SELECT * FROM T WHERE X = 1", new FilterList { new Filter("Id", SqlOperators.Equals, 2) });
 
             Assert.Equal("SELECT * FROM T WHERE X = 1 AND ((Id = '2'))", sql);
+            Assert.Equal("select * from T where X = 1 AND ((Id = '2'))",
+                SqlQueryFactory.AppendWhereClause("select * from T where X = 1", new FilterList { new Filter("Id", SqlOperators.Equals, 2) }));
+        }
+
+        [Fact]
+        public void WhereClause_LiteralsDoNotFollowTheCulture()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                Assert.Equal("((Price = '1.5'))", SqlQueryFactory.CreateWhereClause(new FilterList { new Filter("Price", SqlOperators.Equals, 1.5m) }));
+                CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+                Assert.Equal("((Due = '2024-02-01T00:00:00'))", SqlQueryFactory.CreateWhereClause(new FilterList { new Filter("Due", SqlOperators.Equals, new DateTime(2024, 2, 1)) }));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
@@ -116,6 +138,12 @@ namespace Pellanex.Core.Tests
         public void Predicate_TextOperators(SqlOperators op, string value, int[] expected)
         {
             Assert.Equal(expected, Apply(new Filter("Name", op, value)));
+        }
+
+        [Fact]
+        public void Predicate_NullableGuid_MatchesItsValue()
+        {
+            Assert.Equal(new[] { 2 }, Apply(new Filter("Key", SqlOperators.Equals, new Guid("0f8fad5b-d9cb-469f-a165-70867728950e"))));
         }
 
         [Fact]

@@ -13,6 +13,7 @@ namespace Pellanex.Core.Tests
         private class TestEnvironment : IApplicationEnvironment
         {
             public bool Activated { get; private set; }
+            public Task Activation { get; set; } = Task.CompletedTask;
             public string EnvironmentName => "Test";
             public string CoreDbConnection => "core";
             public string ProjectDbConnection => "project";
@@ -21,21 +22,23 @@ namespace Pellanex.Core.Tests
             public Task Activate()
             {
                 Activated = true;
-                return Task.CompletedTask;
+                return Activation;
             }
         }
 
         [Fact]
-        public void SetEnvironment_ActivatesAndServesTheEnvironment()
+        public async Task SetEnvironment_ActivatesAndServesTheEnvironment()
         {
             var env = new TestEnvironment();
 
-            ApplicationSettings.SetEnvironment(env);
+            await ApplicationSettings.SetEnvironment(env);
 
             Assert.True(env.Activated);
             Assert.Equal("core", ApplicationSettings.CoreDbConnection);
-            Assert.Throws<ArgumentNullException>(() => ApplicationSettings.SetEnvironment(null));
-            Assert.Throws<NotImplementedException>(() => ApplicationSettings.SetEnvironment(new EmptyEnvironment()));
+            await Assert.ThrowsAsync<ArgumentNullException>(() => ApplicationSettings.SetEnvironment(null));
+            await Assert.ThrowsAsync<NotImplementedException>(() => ApplicationSettings.SetEnvironment(new EmptyEnvironment()));
+            var failing = new TestEnvironment { Activation = Task.FromException(new TimeoutException()) };
+            await Assert.ThrowsAsync<TimeoutException>(() => ApplicationSettings.SetEnvironment(failing));
         }
 
         [Theory]

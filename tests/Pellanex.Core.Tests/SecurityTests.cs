@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text;
 using Pellanex.Core.Security;
 using Xunit;
 
@@ -28,6 +29,15 @@ namespace Pellanex.Core.Tests
 
             Assert.NotEqual("Grüße, O'Brien", encrypted);
             Assert.Equal("Grüße, O'Brien", crypto.Decrypt(encrypted));
+        }
+
+        [Fact]
+        public void EncryptThenDecrypt_OtherEncodingOrNullCharacter_GivesInputBack()
+        {
+            var crypto = new CryptoServiceProvider(new FileStrategy(keyFile));
+
+            Assert.Equal("Grüße", crypto.Decrypt(crypto.Encrypt("Grüße", Encoding.Latin1), Encoding.Latin1));
+            Assert.Equal("a\0b", crypto.Decrypt(crypto.Encrypt("a\0b")));
         }
 
         [Fact]

@@ -75,6 +75,7 @@ namespace Pellanex.Core.Query
             }
             else
             {
+                filters = filters.ToList();
                 while (filters.Count > 0)
                 {
                     var currentFilter = filters[0];
@@ -172,7 +173,7 @@ namespace Pellanex.Core.Query
                 return (Expression.Convert(Expression.Constant(DateTime.Parse(filtervalue)), t));
             }
 
-            if (t == typeof(Guid))
+            if (t == typeof(Guid) || t == typeof(Guid?))
             {
                 return (Expression.Convert(Expression.Constant(Guid.Parse(filtervalue)), t));
             }

@@ -22,7 +22,7 @@ namespace Pellanex.Core.Query
             }
 
             StringBuilder sb = new StringBuilder(baseQuery);
-            if (baseQuery.Contains("WHERE"))
+            if (baseQuery.Contains("WHERE", StringComparison.OrdinalIgnoreCase))
             {
                 sb.Append(AND);
             }

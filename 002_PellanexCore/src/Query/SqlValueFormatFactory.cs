@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Pellanex.Core.Query
 {
@@ -8,7 +9,7 @@ namespace Pellanex.Core.Query
         {
             if (value is DateTime)
             {
-                return ((DateTime)value).ToString("yyyy-MM-ddTHH:mm:ss");
+                return ((DateTime)value).ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
             }
 
             if (value is string)
@@ -18,7 +19,7 @@ namespace Pellanex.Core.Query
 
             if (value != null)
             {
-                return (Convert.ToString(value) ?? string.Empty).Replace("'", "''");
+                return (Convert.ToString(value, CultureInfo.InvariantCulture) ?? string.Empty).Replace("'", "''");
             }
 
             return value;

@@ -66,7 +66,7 @@ namespace Pellanex.Core.Security
                     ms,
                     aesProvider.CreateDecryptor(key, iv),
                     CryptoStreamMode.Read))
-                using (var sr = new StreamReader(cs))
+                using (var sr = new StreamReader(cs, this.encoding))
                 {
                     return sr.ReadToEnd();
                 }

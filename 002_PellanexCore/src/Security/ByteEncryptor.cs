@@ -74,10 +74,7 @@ namespace Pellanex.Core.Security
                                 {
                                     for (int i = 0; i < bytesToEncrypt.Length; i++)
                                     {
-                                        // Zero bytes are dropped from the plaintext, so text
-                                        // containing them does not decrypt to the same value.
-                                        if (bytesToEncrypt[i] != 0)
-                                            sw.Write(bytesToEncrypt[i]);
+                                        sw.Write(bytesToEncrypt[i]);
                                     }
                                 }
                             }

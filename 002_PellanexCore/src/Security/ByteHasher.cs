@@ -29,7 +29,7 @@ namespace Pellanex.Core.Security
         public string CreateSalt(int size)
         {
             //Generate a cryptographic random number.
-            var rng = new RNGCryptoServiceProvider();
+            using var rng = new RNGCryptoServiceProvider();
             var buff = new byte[size];
 
             rng.GetBytes(buff);

@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 
 namespace Pellanex.Core.Settings
 {
@@ -51,18 +52,16 @@ namespace Pellanex.Core.Settings
 
         /// <summary>
         /// The setter stays public, so assigning CurrentEnvironment directly skips the null check
-        /// and Activate.
+        /// and Activate. Await the returned activation before relying on the connection strings.
         /// </summary>
-        public static void SetEnvironment(IApplicationEnvironment environment)
+        public static Task SetEnvironment(IApplicationEnvironment environment)
         {
             if (environment == null)
             {
                 throw new ArgumentNullException("Environment cannot be null");
             }
             CurrentEnvironment = environment;
-            // The returned Task is not awaited; an asynchronous activation may still be running
-            // when this returns.
-            CurrentEnvironment.Activate();
+            return CurrentEnvironment.Activate();
         }
     }
 }
