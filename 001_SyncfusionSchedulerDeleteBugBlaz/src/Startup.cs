@@ -3,6 +3,7 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 using ZalreNex.Blazor.Server.Data;
 using System;
@@ -42,8 +43,10 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server {
             ILoggerFactory logger) {
 
             logger.CreateLogger<Startup>().LogInformation($"Starting server - {env.EnvironmentName}");
-            // The developer exception page is always on, not only in the Development environment.
-            _ = app.UseDeveloperExceptionPage();
+            // Exception details are shown in the Development environment only.
+            if (env.IsDevelopment()) {
+                _ = app.UseDeveloperExceptionPage();
+            }
 
             // Inline middleware runs on every request; removing the header and then appending it
             // leaves exactly one X-Frame-Options value, SAMEORIGIN.

@@ -1,15 +1,21 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using Bunit;
+using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Hosting.Server;
+using Microsoft.AspNetCore.Hosting.Server.Features;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.FileProviders;
+using Microsoft.Extensions.Hosting;
 using SyncfusionSchedulerDeleteBug.Blazor.Server.Shared;
 using SyncfusionSchedulerDeleteBug.Business.Events;
 using Xunit;
@@ -88,7 +94,7 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Tests {
         }
 
         [Fact]
-        public async Task ZalreNexApiServiceAsksTheConfiguredServerForJsonAndReturnsAnyBody() {
+        public async Task ZalreNexApiServiceAsksTheConfiguredServerForJsonAndFailsOnAnErrorStatus() {
             var socket = new TcpListener(IPAddress.Loopback, 0);
             socket.Start();
             int port = ((IPEndPoint)socket.LocalEndpoint).Port;
@@ -97,12 +103,15 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Tests {
             listener.Prefixes.Add($"http://127.0.0.1:{port}/");
             listener.Start();
             var served = Task.Run(async () => {
-                var context = await listener.GetContextAsync();
-                var request = $"{context.Request.Url.AbsolutePath} {context.Request.Headers["Accept"]}";
-                context.Response.StatusCode = 500;
-                var body = Encoding.UTF8.GetBytes("server error body");
-                await context.Response.OutputStream.WriteAsync(body);
-                context.Response.Close();
+                string request = null;
+                foreach (var status in new[] { 200, 500 }) {
+                    var context = await listener.GetContextAsync();
+                    request ??= $"{context.Request.Url.AbsolutePath} {context.Request.Headers["Accept"]}";
+                    context.Response.StatusCode = status;
+                    var body = Encoding.UTF8.GetBytes($"body {status}");
+                    await context.Response.OutputStream.WriteAsync(body);
+                    context.Response.Close();
+                }
                 return request;
             });
 
@@ -113,9 +122,34 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Tests {
             services.AddZalreNexApiService(configuration);
             using var provider = services.BuildServiceProvider();
 
-            var body = await provider.GetRequiredService<ZalreNexApiService>().GetStringAsync("events");
-            Assert.Equal("server error body", body);
+            var service = provider.GetRequiredService<ZalreNexApiService>();
+            Assert.Equal("body 200", await service.GetStringAsync("events"));
+            await Assert.ThrowsAsync<HttpRequestException>(() => service.GetStringAsync("events"));
             Assert.Equal("/Testing/events application/json; q=1.0", await served);
+        }
+
+        private class FailingRequest : IStartupFilter {
+            public Action<IApplicationBuilder> Configure(Action<IApplicationBuilder> next) => app => {
+                next(app);
+                app.Run(_ => throw new InvalidOperationException("failure details"));
+            };
+        }
+
+        [Fact]
+        public async Task ExceptionDetailsAreShownInDevelopmentOnly() {
+            foreach (var (environment, shown) in new[] { ("Development", true), ("Production", false) }) {
+                using var host = new HostBuilder().ConfigureWebHost(web => web.UseKestrel().UseUrls("http://127.0.0.1:0")
+                    .UseEnvironment(environment)
+                    .ConfigureServices(services => services.AddTransient<IStartupFilter, FailingRequest>())
+                    .UseStartup<Startup>()).Build();
+                await host.StartAsync();
+                var address = host.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
+                using var client = new HttpClient();
+                var response = await client.GetAsync(address + "/missing.txt");
+                Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
+                Assert.Equal(shown, (await response.Content.ReadAsStringAsync()).Contains("failure details"));
+                await host.StopAsync();
+            }
         }
     }
 }

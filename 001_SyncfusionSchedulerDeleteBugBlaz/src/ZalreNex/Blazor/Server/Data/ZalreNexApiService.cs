@@ -49,16 +49,15 @@ namespace ZalreNex.Blazor.Server.Data {
         }
 
         /// <summary>
-        /// Issues a GET relative to BaseAddress and returns the body as text. The status code is
-        /// not checked, so an error response body is returned just like a success body.
+        /// Issues a GET relative to BaseAddress and returns the body as text; an error status
+        /// throws HttpRequestException.
         /// </summary>
         public async Task<string> GetStringAsync(string path) {
             if (_logger != null && _logger.IsEnabled(Microsoft.Extensions.Logging.LogLevel.Information)) {
                 _logger.SendingRequest(path);
             }
-            HttpResponseMessage httpResponseMessage = await _httpClient.GetAsync(path);
-            // This log entry is written whenever the request completes, whatever the actual status
-            // code.
+            using HttpResponseMessage httpResponseMessage = await _httpClient.GetAsync(path);
+            _ = httpResponseMessage.EnsureSuccessStatusCode();
             if (_logger != null && _logger.IsEnabled(Microsoft.Extensions.Logging.LogLevel.Information)) {
                 _logger.Response200Ok();
             }
