@@ -13,7 +13,7 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server {
         /// Appends every deleted record to changedrecords, so a caller sees deletions inside the
         /// changed list. Both lists must be non-null; duplicates are not filtered.
         /// </summary>
-        public void EventDelete(System.Collections.Generic.List<SyncfusionSchedulerDeleteBug.Business.Events.CalendarEventInfo> deletedrecords, System.Collections.Generic.List<SyncfusionSchedulerDeleteBug.Business.Events.CalendarEventInfo> changedrecords) {
+        public void EventDelete(List<CalendarEventInfo> deletedrecords, List<CalendarEventInfo> changedrecords) {
             changedrecords.AddRange(deletedrecords);
         }
     }

@@ -1,7 +1,10 @@
+using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
@@ -12,24 +15,21 @@ namespace ZalreNex.Blazor.Server.Data {
         /// Registers the service as scoped and as a typed HttpClient, so each resolved instance
         /// receives a client built by the delegate below.
         /// </summary>
-        public static void AddZalreNexApiService(this Microsoft.Extensions.DependencyInjection.IServiceCollection services, Microsoft.Extensions.Configuration.IConfiguration configuration) {
-            Microsoft.Extensions.DependencyInjection.ServiceCollectionServiceExtensions.AddScoped<ZalreNexApiService>(services);
-            Microsoft.Extensions.DependencyInjection.HttpClientFactoryServiceCollectionExtensions.AddHttpClient<ZalreNexApiService>(services, delegate (System.IServiceProvider serviceProvider, HttpClient client) {
+        public static void AddZalreNexApiService(this IServiceCollection services, IConfiguration configuration) {
+            services.AddScoped<ZalreNexApiService>();
+            services.AddHttpClient<ZalreNexApiService>((serviceProvider, client) => {
                 string uriString = configuration["ZalreNexApi:Url"];
                 // The URL setting must be present: a missing "ZalreNexApi:Url" gives null here and
                 // Replace throws while the client is being created.
-                uriString = uriString.Replace("$SERVER$", Microsoft.Extensions.DependencyInjection.ServiceProviderServiceExtensions.GetRequiredService<Microsoft.AspNetCore.Hosting.IWebHostEnvironment>(serviceProvider).EnvironmentName, comparisonType: StringComparison.InvariantCultureIgnoreCase);
+                uriString = uriString.Replace("$SERVER$", serviceProvider.GetRequiredService<IWebHostEnvironment>().EnvironmentName, StringComparison.InvariantCultureIgnoreCase);
                 client.BaseAddress = new Uri(uriString);
                 // Requests default to HTTP/2; the handler still negotiates with the server, so
                 // this is a request and not a guarantee.
-                client.DefaultRequestVersion = new Version(2, 0);
+                client.DefaultRequestVersion = HttpVersion.Version20;
                 // The Accept list is cleared first so that only the JSON entry below is sent, at
                 // full quality 1.0.
                 client.DefaultRequestHeaders.Accept.Clear();
-                System.Collections.Generic.ICollection<MediaTypeWithQualityHeaderValue> accept = client.DefaultRequestHeaders.Accept;
-                MediaTypeWithQualityHeaderValue item = new("application/json");
-                item.Quality = 1.0;
-                accept.Add(item);
+                client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json", 1.0));
                 // Accept-Language is added only when the setting is non-empty; ParseAdd throws if
                 // the configured value is not a valid header value.
                 if (!string.IsNullOrEmpty(configuration.GetValue("ZalreNexApi:AcceptLanguageHeader", string.Empty))) {
@@ -53,12 +53,12 @@ namespace ZalreNex.Blazor.Server.Data {
         /// throws HttpRequestException.
         /// </summary>
         public async Task<string> GetStringAsync(string path) {
-            if (_logger != null && _logger.IsEnabled(Microsoft.Extensions.Logging.LogLevel.Information)) {
+            if (_logger != null && _logger.IsEnabled(LogLevel.Information)) {
                 _logger.SendingRequest(path);
             }
             using HttpResponseMessage httpResponseMessage = await _httpClient.GetAsync(path);
             _ = httpResponseMessage.EnsureSuccessStatusCode();
-            if (_logger != null && _logger.IsEnabled(Microsoft.Extensions.Logging.LogLevel.Information)) {
+            if (_logger != null && _logger.IsEnabled(LogLevel.Information)) {
                 _logger.Response200Ok();
             }
             return await httpResponseMessage.Content.ReadAsStringAsync();
