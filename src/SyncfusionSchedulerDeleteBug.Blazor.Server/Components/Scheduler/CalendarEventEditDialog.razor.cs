@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.Components.CompilerServices;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
@@ -59,7 +58,7 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components.Scheduler {
                 // CurrentEvent is dereferenced here without a null check, unlike BuildEventForm,
                 // so it must be set before the body renders.
                 bodyBuilder.AddAttribute(21, "Value", CurrentEvent.Repeat);
-                bodyBuilder.AddAttribute(22, "ValueChanged", RuntimeHelpers.CreateInferredEventCallback(this, value => CurrentEvent.Repeat = value, CurrentEvent.Repeat));
+                bodyBuilder.AddAttribute(22, "ValueChanged", EventCallback.Factory.Create<EventRepeat?>(this, value => CurrentEvent.Repeat = value));
                 bodyBuilder.AddAttribute(23, "OnOptionsChange", EventCallback.Factory.Create(this, OnRepeatChanged));
                 bodyBuilder.AddComponentReferenceCapture(24, component => Repeater = component as SelectEventRepeat);
                 bodyBuilder.CloseComponent();
@@ -280,18 +279,18 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components.Scheduler {
         /// </summary>
         public async Task Create(DateTimeOffset startDate, DateTimeOffset endDate) {
             var model = new CalendarEventsList(
-                            new Business.Events.CalendarEventInfo(),
-                            new Business.Events.CalendarEventInfo()) {
-                                Id = 0,
-                                Resource = 0,
-                            StartTimeUtc = startDate.UtcDateTime,
-                            EndTimeUtc = endDate.UtcDateTime,
-                            IsNew = true,
-                            Subject = "test"
+                new CalendarEventInfo(),
+                new CalendarEventInfo()) {
+                Id = 0,
+                Resource = 0,
+                StartTimeUtc = startDate.UtcDateTime,
+                EndTimeUtc = endDate.UtcDateTime,
+                IsNew = true,
+                Subject = "test"
             };
-             // Validate runs before NewModel is read, so the dialog shows the model in its
-             // validated state.
-             model.Validate();
+            // Validate runs before NewModel is read, so the dialog shows the model in its
+            // validated state.
+            model.Validate();
             CurrentEvent = model.NewModel;
             await Task.CompletedTask;
         }
@@ -301,9 +300,9 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components.Scheduler {
         /// the created time at server UTC with a default offset.
         /// </summary>
         public async Task Create(CalendarEventCreateCriteria criteria) {
-            var model = new CalendarEventsList( 
-                new Business.Events.CalendarEventInfo(),
-                new Business.Events.CalendarEventInfo()) {
+            var model = new CalendarEventsList(
+                new CalendarEventInfo(),
+                new CalendarEventInfo()) {
                 Id = 0,
                 WorkerIds = criteria.WorkerIds,
                 WorkArea = criteria.WorkArea,
@@ -316,12 +315,11 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components.Scheduler {
                 ProjectId = criteria.ProjectId,
                 CreatedServerTimeUtc = DateTime.UtcNow,
                 CreatedServerOffset = default,
-                    plannered = criteria.CreatePlannered,
-                    billed = criteria.CreateBilled,
-                    Subject = criteria.Subject,
-                    StartTimeUtc = criteria.StartTime.UtcDateTime,
-                    EndTimeUtc = criteria.EndTime.UtcDateTime,
-
+                plannered = criteria.CreatePlannered,
+                billed = criteria.CreateBilled,
+                Subject = criteria.Subject,
+                StartTimeUtc = criteria.StartTime.UtcDateTime,
+                EndTimeUtc = criteria.EndTime.UtcDateTime,
             };
             model.Validate();
             CurrentEvent = model.NewModel;

@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.Components.CompilerServices;
 using Microsoft.AspNetCore.Components.Rendering;
 using Syncfusion.Blazor.Schedule;
 using Syncfusion.Blazor;
@@ -23,7 +22,7 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components.Scheduler {
             builder.AddAttribute(3, "Item", Event);
             // Choosing an item replaces Event in this component only; the parent's parameter does
             // not change.
-            builder.AddAttribute(4, "ItemChanged", RuntimeHelpers.CreateInferredEventCallback(this, value => Event = value, Event));
+            builder.AddAttribute(4, "ItemChanged", EventCallback.Factory.Create<IHoldCalendarEventInfo>(this, value => Event = value));
             builder.AddAttribute(5, "OnClickCallback", Event.ItemSelected);
             builder.AddAttribute(6, "TextMapper", new RenderFragment<IHoldCalendarEventInfo>(item => textBuilder => {
                 textBuilder.AddContent(7, item.Subject);

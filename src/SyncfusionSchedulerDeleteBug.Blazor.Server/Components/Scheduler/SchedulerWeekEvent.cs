@@ -11,12 +11,10 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components.Scheduler {
         [Parameter]
         public IHoldCalendarEventInfo Event { get; set; }
 
-        private IHoldCalendarEventInfo _CurrentEvent => Event;
-
         /// <summary>
         /// Map directions to the event's street, post code and city.
         /// </summary>
-        private string goto_mapLinkDirection => "https://www.google.com/maps/dir/?api=1&destination="
+        private string MapDirectionsLink => "https://www.google.com/maps/dir/?api=1&destination="
             + System.Uri.EscapeDataString(string.Join(" ", Event.Address_Street, Event.Address_PostCode, Event.Address_City));
 
         /// <summary>
@@ -29,7 +27,7 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components.Scheduler {
                 builder.OpenElement(0, "span");
                 builder.AddAttribute(1, "style", "display: inline-flex");
                 builder.OpenComponent<UserImageComponent>(2);
-                builder.AddAttribute(3, "UserWorkerId", _CurrentEvent.WorkerId);
+                builder.AddAttribute(3, "UserWorkerId", Event.WorkerId);
                 builder.CloseComponent();
                 builder.CloseElement();
 
@@ -37,7 +35,7 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components.Scheduler {
                 builder.AddAttribute(5, "style", "display: inline-flex;");
                 // Co-workers are ordered by their ToString text so the list is stable from one
                 // render to the next, and joined with ", ".
-                builder.AddContent(6, string.Join(", ", Event.Coworkers.OrderBy(_=>_.ToString())));
+                builder.AddContent(6, string.Join(", ", Event.Coworkers.OrderBy(coworker => coworker.ToString())));
                 builder.CloseElement();
                 builder.OpenElement(7, "br");
                 builder.CloseElement();
@@ -47,8 +45,7 @@ namespace SyncfusionSchedulerDeleteBug.Blazor.Server.Components.Scheduler {
                 builder.AddContent(10, Event.Address_City);
                 builder.AddContent(11, " Situé à ");
                 builder.OpenElement(12, "a");
-                // The map link is built from goto_mapLinkDirection, which must be non-null here.
-                builder.AddAttribute(13, "href", goto_mapLinkDirection.ToString());
+                builder.AddAttribute(13, "href", MapDirectionsLink);
                 builder.AddContent(14, Event.Address_Street);
                 builder.CloseElement();
                 builder.AddContent(15, " ");
