@@ -72,8 +72,7 @@ namespace Pellanex.Core.Query
 
         public static SqlOperators GetSqlOperatorByName(string enumname)
         {
-            var op = GetSqlValue(enumname, typeof(SqlOperators));
-            return (SqlOperators)op;
+            return (SqlOperators)GetSqlValue(enumname, typeof(SqlOperators));
         }
     }
 }

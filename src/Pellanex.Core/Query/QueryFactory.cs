@@ -62,8 +62,7 @@ namespace Pellanex.Core.Query
             }
 
             ParameterExpression param = Expression.Parameter(typeof(T), "t");
-            Expression<Func<T, bool>> theLambda = Expression.Lambda<Func<T, bool>>(CreateFullExpression<T>(param, filters), param);
-            return theLambda;
+            return Expression.Lambda<Func<T, bool>>(CreateFullExpression<T>(param, filters), param);
         }
 
         private static Expression CreateFullExpression<T>(ParameterExpression param, IList<Filter> filters)

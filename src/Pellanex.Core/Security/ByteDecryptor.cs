@@ -51,20 +51,17 @@ namespace Pellanex.Core.Security
 
         private string DoDecrypt(byte[] textBytes, byte[] keyBytes)
         {
-
-            var key = keyBytes;
-
             using (var aesProvider = new AesCryptoServiceProvider())
             using (var ms = new MemoryStream(textBytes))
             {
                 // The first 16 bytes are the IV written by ByteEncryptor; the rest is ciphertext.
                 var iv = new byte[16];
 
-                ms.Read(iv, 0, 16);
+                ms.Read(iv, 0, iv.Length);
 
                 using (var cs = new CryptoStream(
                     ms,
-                    aesProvider.CreateDecryptor(key, iv),
+                    aesProvider.CreateDecryptor(keyBytes, iv),
                     CryptoStreamMode.Read))
                 using (var sr = new StreamReader(cs, this.encoding))
                 {

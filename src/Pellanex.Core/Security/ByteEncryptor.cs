@@ -52,7 +52,6 @@ namespace Pellanex.Core.Security
         {
             try
             {
-                var key = keyBytes;
                 using (var aesProvider = new AesCryptoServiceProvider())
                 {
                     // The IV is generated fresh per provider instance, so encrypting the same text
@@ -65,7 +64,7 @@ namespace Pellanex.Core.Security
                         ms.Write(iv, 0, iv.Length);
                         using (var cs = new CryptoStream(
                             ms,
-                            aesProvider.CreateEncryptor(key, aesProvider.IV),
+                            aesProvider.CreateEncryptor(keyBytes, iv),
                             CryptoStreamMode.Write))
                         {
                             using (var sw = new BinaryWriter(cs))

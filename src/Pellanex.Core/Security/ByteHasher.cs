@@ -40,7 +40,6 @@ namespace Pellanex.Core.Security
 
         public string Hash(byte[] bytes)
         {
-            // Step 1 : Create an instance of the object
             using (var sha256 = new SHA256Managed())
             {
                 // Perform the hash ad return as base64 string

@@ -95,9 +95,9 @@ namespace Pellanex.Core.Security
 
         public string CreateSalt()
         {
-            var sradecr = new StringHasher();
+            var hasher = new StringHasher();
             // 32 random bytes, giving a 44-character Base64 salt.
-            return sradecr.CreateSalt(32);
+            return hasher.CreateSalt(32);
         }
 
         /// <summary>
